@@ -162,7 +162,7 @@ public class Pause : MonoBehaviour {
 		PlayerPrefs.SetInt("Pause",1);
 		Debug.Log("Ad activated");
 
-		if(PlayerPrefs.GetInt("sound",1) == 1)
+		if(PlayerPrefs.GetString("Sound") != "FALSE")
 		{
 			AudioSource.PlayClipAtPoint(click, new Vector3(0, 0, 0));
 		}
@@ -229,7 +229,7 @@ public class Pause : MonoBehaviour {
 	
 	public void Resume()
 	{
-		if(PlayerPrefs.GetInt("sound",1) == 1)
+		if(PlayerPrefs.GetString("Sound") != "FALSE")
 		{
 			AudioSource.PlayClipAtPoint(click, new Vector3(0, 0, 0));
 		}
@@ -239,7 +239,7 @@ public class Pause : MonoBehaviour {
 	
 	public void Menu()
 	{
-		if(PlayerPrefs.GetInt("sound",1) == 1)
+		if(PlayerPrefs.GetString("Sound") != "FALSE")
 		{
 			AudioSource.PlayClipAtPoint(click, new Vector3(0, 0, 0));
 		}
@@ -254,7 +254,7 @@ public class Pause : MonoBehaviour {
 	public void Restart()
 	{
 		
-		if(PlayerPrefs.GetInt("sound",1) == 1)
+		if(PlayerPrefs.GetString("Sound") != "FALSE")
 		{
 			AudioSource.PlayClipAtPoint(click, new Vector3(0, 0, 0));
 		}

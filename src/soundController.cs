@@ -5,8 +5,8 @@ public class soundController : MonoBehaviour {
 	void Awake()
 	{
 		
-		// Reads the integer key "sound", default 1, which is separate from the string key "Sound".
-		if(PlayerPrefs.GetInt("sound",1)==1)
+		// Reads the string key "Sound" that the menu's sound button stores.
+		if(PlayerPrefs.GetString("Sound")!="FALSE")
 		{
 			
 			// Play sound
