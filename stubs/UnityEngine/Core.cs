@@ -28,7 +28,8 @@ namespace UnityEngine {
 
 		public GameObject (string name) {
 			this.name = name;
-			transform = AddComponent<Transform> ();
+			transform = new Transform { gameObject = this };
+			comps.Add (transform);
 			Engine.objects.Add (this);
 		}
 
