@@ -7,7 +7,7 @@ public class DamageManager : MonoBehaviour {
 
 	//the GameObject with Pause script on it
 	public Pause plane;
-	public float safeSpeed = 3f;
+	float safeSpeed = 3f;
 
 	// falling speed in the last frame
 	float fall;

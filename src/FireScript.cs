@@ -9,11 +9,11 @@ public class FireScript : MonoBehaviour {
 	public static bool started;
 	public static float fireHealth;
 
-	public float health = 100f;
+	float health = 100f;
 	// health lost per second under the helicopter
-	public float waterRate = 25f;
+	float waterRate = 25f;
 	// how far off the helicopter may hover, along the ground
-	public float reach = 8f;
+	float reach = 8f;
 
 	HeliController heli;
 

@@ -7,9 +7,9 @@ using UnityEngine;
 public class HeliController : MonoBehaviour {
 
 	public bool start;
-	public float speed = 15f;
-	public float lift = 4f;
-	public float turnSpeed = 60f;
+	float speed = 15f;
+	float lift = 4f;
+	float turnSpeed = 60f;
 
 	// vertical speed: PageUp and PageDown change it, and it holds while neither is pressed
 	float climb;

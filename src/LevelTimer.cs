@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class LevelTimer : MonoBehaviour {
 
-	public float levelTime = 180f;
+	float levelTime = 180f;
 	public GUIStyle style;
 
 	Pause pause;

@@ -17,13 +17,12 @@ namespace UnityEngine {
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public static Vector3 zero { get { return new Vector3 (0, 0, 0); } }
 		public static Vector3 up { get { return new Vector3 (0, 1, 0); } }
-		public static Vector3 forward { get { return new Vector3 (0, 0, 1); } }
+		internal static Vector3 forward { get { return new Vector3 (0, 0, 1); } }
 		public float magnitude { get { return (float)Math.Sqrt (x * x + y * y + z * z); } }
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 		public void Normalize () { this = normalized; }
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z); }
-		public static Vector3 operator - (Vector3 a) { return new Vector3 (-a.x, -a.y, -a.z); }
 		public static Vector3 operator * (Vector3 a, float d) { return new Vector3 (a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator / (Vector3 a, float d) { return new Vector3 (a.x / d, a.y / d, a.z / d); }
 		public static float Distance (Vector3 a, Vector3 b) { return (a - b).magnitude; }
@@ -55,7 +54,7 @@ namespace UnityEngine {
 		public static Quaternion Euler (float ex, float ey, float ez) {
 			return Axis (0, 1, 0, ey) * Axis (1, 0, 0, ex) * Axis (0, 0, 1, ez);
 		}
-		public static Quaternion Euler (Vector3 e) { return Euler (e.x, e.y, e.z); }
+		internal static Quaternion Euler (Vector3 e) { return Euler (e.x, e.y, e.z); }
 		static Quaternion Axis (float ax, float ay, float az, float deg) {
 			double h = deg * Math.PI / 360;
 			float s = (float)Math.Sin (h);
