@@ -162,6 +162,7 @@ public class JobTests {
 		Assert.Contains ("GAME OVER", screen);
 		Assert.Contains ("RESTART", screen);
 		Assert.False (Find<AudioSource> ("Gunship").isPlaying);
+		Assert.Contains ("GAME OVER", Run ("key Escape"));
 
 		Game.Start ("HeliScene_1");
 		Assert.DoesNotContain ("GAME OVER", Run ("frames 10750"));
