@@ -7,6 +7,7 @@ using UnityEngine;
 public class HeliController : MonoBehaviour {
 
 	public bool start;
+	// units per second, units per second squared, degrees per second
 	float speed = 15f;
 	float lift = 4f;
 	float turnSpeed = 60f;
