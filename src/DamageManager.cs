@@ -9,14 +9,16 @@ public class DamageManager : MonoBehaviour {
 	public Pause plane;
 	float safeSpeed = 3f;
 
-	// falling speed in the last frame
+	// falling speed in the last frame, from the height in the frame before
 	float fall;
+	float lastY;
 
 	// Update is called once per frame
 	void Update () {
 		if (transform.position.y <= 0 && fall > safeSpeed) {
 			plane.GameOver ();
 		}
-		fall = -rigidbody.velocity.y;
+		fall = (lastY - transform.position.y) / Time.deltaTime;
+		lastY = transform.position.y;
 	}
 }

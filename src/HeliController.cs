@@ -42,12 +42,12 @@ public class HeliController : MonoBehaviour {
 			transform.Rotate (0, -turnSpeed * Time.deltaTime, 0);
 		if (Input.GetKey (KeyCode.RightArrow))
 			transform.Rotate (0, turnSpeed * Time.deltaTime, 0);
-		rigidbody.velocity = transform.forward * move + Vector3.up * climb;
+		// moved by the transform: velocityMinimizer keeps the body's own velocity small
+		transform.position += (transform.forward * move + Vector3.up * climb) * Time.deltaTime;
 
 		// touching the ground ends the flight; the body rests a moment so it does not bounce
 		if (transform.position.y <= 0 && climb <= 0) {
 			transform.position = new Vector3 (transform.position.x, 0, transform.position.z);
-			rigidbody.velocity = Vector3.zero;
 			climb = 0;
 			start = false;
 			GetComponent<velocityMinimizer> ().Invoke ("off", 0);

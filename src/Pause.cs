@@ -87,8 +87,8 @@ public class Pause : MonoBehaviour {
 
 	public void complete()
 	{
-		MissionComplete=true;
 		Missioncomplete();
+		MissionComplete=true;
 	}
 
 	// Update is called once per frame

@@ -10,7 +10,7 @@ public class velocityMinimizer : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		rigidbody.velocity.Normalize ();
+		rigidbody.velocity = rigidbody.velocity.normalized;
 	
 	}
 

@@ -220,6 +220,9 @@ public class JobTests {
 		Run ("frames 1");
 		Assert.False (Find<ParticleEmitter> ("Water").emit);
 		var minimizer = Find<velocityMinimizer> ("Gunship");
+		minimizer.rigidbody.velocity = new Vector3 (0, 0, 5);
+		Run ("frames 1");
+		Assert.Equal (1, minimizer.rigidbody.velocity.magnitude, 3);
 		minimizer.Invoke ("off", 0);
 		Run ("frames 1");
 		Assert.True (minimizer.rigidbody.isKinematic);
