@@ -55,8 +55,8 @@ public class Pause : MonoBehaviour {
 
 
 
-		// -1 is SleepTimeout.NeverSleep, which keeps the display on during play.
-		Screen.sleepTimeout = -1;
+		// Keeps the display on during play.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		p = false;
 		Gameover =false;
 		MissionComplete=false;
