@@ -29,7 +29,7 @@ public class LevelTimer : MonoBehaviour {
 
 	void OnGUI () {
 		// hidden while paused, like the camera button
-		if (!Pause.p) {
+		if (!Pause.paused) {
 			int seconds = (int)timeLeft;
 			GUI.Label (new Rect (Screen.width * 0.45f, Screen.height * 0.025f, Screen.width * 0.1f, Screen.height * 0.1f), (seconds / 60) + ":" + (seconds % 60).ToString ("00"), style);
 		}

@@ -28,7 +28,7 @@ public class MapIndicator : MonoBehaviour {
 	}
 
 	void OnGUI () {
-		if (!Pause.p) {
+		if (!Pause.paused) {
 			Transform target = objectives[current];
 			int distance = (int)Vector3.Distance (player.position, target.position);
 			GUI.Label (new Rect (Screen.width * 0.7f, Screen.height * 0.9f, Screen.width * 0.3f, Screen.height * 0.1f), target.name + " " + distance + "m", style);

@@ -1,11 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds the mission state in statics (p, Gameover, MissionComplete) so other scripts can read it.
+/// Holds the mission state in statics (paused, Gameover, MissionComplete) so other scripts can read it.
 /// Start resets them because statics survive scene loads.
 /// </summary>
 public class Pause : MonoBehaviour {
-	public static  bool  p ;
+	public static  bool  paused ;
 	public  static bool Gameover;
 	public static bool MissionComplete;
 
@@ -57,7 +57,7 @@ public class Pause : MonoBehaviour {
 
 		// Keeps the display on during play.
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
-		p = false;
+		paused = false;
 		Gameover =false;
 		MissionComplete=false;
 
@@ -101,11 +101,11 @@ public class Pause : MonoBehaviour {
 		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			
-			if(p==true)
+			if(paused==true)
 			{
 				unpause();
 			}
-			else if(!p)
+			else if(!paused)
 			{
 				pause();
 			}
@@ -124,7 +124,7 @@ public class Pause : MonoBehaviour {
 				// Toggling only on Ended means a held finger fires once, on release.
 				if(touch.phase == TouchPhase.Ended)
 				{
-					if(p==false)
+					if(paused==false)
 						
 					{
 						pause();
@@ -177,7 +177,7 @@ public class Pause : MonoBehaviour {
 				// Zero timeScale stops scaled time, but Update still runs, so HeliController is
 				// also disabled.
 				Time.timeScale=0;
-				p=true;
+				paused=true;
 				
 				
 				if (GameObject.FindGameObjectWithTag("Player")) {
@@ -191,7 +191,7 @@ public class Pause : MonoBehaviour {
 				
 				AudioListener.pause=true;
 				PauseMenu.SetActive(true);
-				p=true;
+				paused=true;
 			}
 			
 			
@@ -214,7 +214,7 @@ public class Pause : MonoBehaviour {
 				}
 				
 				AudioListener.pause=false;
-				p=false;
+				paused=false;
 				PauseMenu.SetActive(false);
 				
 				
@@ -285,7 +285,7 @@ public class Pause : MonoBehaviour {
 		{
 			Time.timeScale=0;
 			bgBars.SetActive(false);
-			p=true;
+			paused=true;
 			
 			
 			if (GameObject.FindGameObjectWithTag("Player")) {
@@ -342,9 +342,9 @@ public class Pause : MonoBehaviour {
 	public void Missioncomplete()
 	{
 		
-		// Runs only when nothing is paused and the game is not over. Setting p then blocks any
+		// Runs only when nothing is paused and the game is not over. Setting paused then blocks any
 		// repeat call.
-		if(p==false&&Gameover==false)
+		if(paused==false&&Gameover==false)
 		{
 			
 			
@@ -362,7 +362,7 @@ public class Pause : MonoBehaviour {
 			
 			
 			MissionComplete=true;
-			p=true;
+			paused=true;
 			
 			Time.timeScale=0;
 			
@@ -409,9 +409,9 @@ public class Pause : MonoBehaviour {
 	void OnGUI()
 	{
 		
-		// While p is set, this draws one panel, checked in order: pause, mission complete, game
+		// While paused is set, this draws one panel, checked in order: pause, mission complete, game
 		// over. Otherwise it draws only the pause button.
-		if(p == true)
+		if(paused == true)
 		{
 			
 			if(!Gameover && !MissionComplete)

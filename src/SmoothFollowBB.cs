@@ -146,7 +146,7 @@ public class SmoothFollowBB : MonoBehaviour {
 	void OnGUI(){
 	
 		// The camera button is hidden while paused or when show is false.
-		if(!Pause.p && show){
+		if(!Pause.paused && show){
 			GUI.DrawTexture(camRect,camButtonT);
 
 		}

@@ -110,7 +110,7 @@ public class JobTests {
 		// the pause button, tapped
 		Assert.Contains ("RESTART", Run ("tap 120 80"));
 		Run ("click RESTART", "frames 1");
-		Assert.False (Pause.p);
+		Assert.False (Pause.paused);
 		Assert.Equal ("HeliScene_2", Application.loadedLevelName);
 		Run ("key Escape", "click MENU");
 		Assert.Equal ("HeliMainMenu", Application.loadedLevelName);
