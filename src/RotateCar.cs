@@ -13,6 +13,6 @@ public class RotateCar : MonoBehaviour {
 	
 		// Turns a fixed amount per frame, not per second, so the speed follows frame rate and
 		// keeps going while paused.
-		transform.Rotate (0, 0.099999994f, 0);
+		transform.Rotate (0, 0.1f, 0);
 	}
 }
