@@ -4,10 +4,10 @@ using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-// One test a job, through the scripts as the example joins them, then the rules they rest on.
-public class JobTests {
+// One test for each thing the game does, through the scripts as the example joins them, then the rules they rest on.
+public class GameTests {
 
-	public JobTests () {
+	public GameTests () {
 		PlayerPrefs.DeleteAll ();
 		Time.timeScale = 1;
 		Time.maximumDeltaTime = 1 / 3f;
