@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds the mission state in statics (paused, Gameover, MissionComplete) so other scripts can read it.
-/// Start resets them because statics survive scene loads.
+/// Holds the mission state in statics (paused, Gameover, MissionComplete) so other scripts can read
+/// it. Start resets them because statics survive scene loads.
 /// </summary>
 public class Pause : MonoBehaviour {
 	public static  bool  paused ;
@@ -342,8 +342,8 @@ public class Pause : MonoBehaviour {
 	public void Missioncomplete()
 	{
 		
-		// Runs only when nothing is paused and the game is not over. Setting paused then blocks any
-		// repeat call.
+		// Runs only when nothing is paused and the game is not over. Setting paused then blocks
+		// any repeat call.
 		if(paused==false&&Gameover==false)
 		{
 			
@@ -409,8 +409,8 @@ public class Pause : MonoBehaviour {
 	void OnGUI()
 	{
 		
-		// While paused is set, this draws one panel, checked in order: pause, mission complete, game
-		// over. Otherwise it draws only the pause button.
+		// While paused is set, this draws one panel, checked in order: pause, mission complete,
+		// game over. Otherwise it draws only the pause button.
 		if(paused == true)
 		{
 			

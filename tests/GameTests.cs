@@ -4,7 +4,8 @@ using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-// One test for each thing the game does, through the scripts as the example joins them, then the rules they rest on.
+// One test for each thing the game does, through the scripts as the example joins them,
+// then the rules they rest on.
 public class GameTests {
 
 	public GameTests () {
